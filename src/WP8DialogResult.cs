@@ -1,0 +1,7 @@
+public enum WP8DialogResult {
+	YES,
+	NO,
+	RATED,
+	REMIND,
+	DECLINED
+}

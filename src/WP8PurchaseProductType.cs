@@ -1,0 +1,7 @@
+/// <summary>
+/// Consumable is zero and so is the default.
+/// </summary>
+public enum WP8PurchaseProductType {
+	Consumable,
+	Durable
+}
