@@ -36,7 +36,7 @@ public class GridButtonController : MonoBehaviour {
 				GridController.instance.upgradeHeroPanel.transform.position = rectTransform.position+new Vector3(0,Map.CELL_HEIGHT_HALF,0);
 				GridController.instance.refreshUpgradePanel(false);
 			}
-		}else if(itemModel.type == GridItemModel.Type.ENEMY){
+		}else if(itemModel.type == GridItemModel.Type.ITEM){
 			GridController.instance.atkTarget = itemModel;
 			GridController.instance.setTargetLocationSymbol();
 		}else if(itemModel.type == GridItemModel.Type.PATH ||itemModel.type == GridItemModel.Type.BLOCK){

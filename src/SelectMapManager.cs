@@ -122,10 +122,9 @@ public class SelectMapManager : MonoBehaviour
         // A tap opens the hero picker if the current world is below the count of passed worlds, or
         // if the level is at or below the highest passed level of world index equal to that count.
         int idMapWordMax = StUserMap.Instance.getMaxPassedMapWordId();
-        int idMapLevelMax = StUserMap.Instance.getMaxPassedMapLevelId(idMapWordMax);
 
 		if (StUserMap.Instance.CurrentWorldLevel < idMapWordMax 
-            || idLevel <= idMapLevelMax)
+            || idLevel <= StUserMap.Instance.getMaxPassedMapLevelId(idMapWordMax))
         {
             SoundManager.instance.p_Button_Common();
 			StUserMap.Instance.CurrentMapLevel = idLevel;

@@ -67,6 +67,8 @@ namespace UnityEngine
 			levelName = name;
 			levelIndex = sceneNames.IndexOf(name);
 			levelLoadTime = Time.now;
+			// a key held or released belongs to the scene that was left
+			keysDown.Clear(); keysUp.Clear();
 			Build(build);
 		}
 
