@@ -313,8 +313,8 @@ public class MonsterModel : MonoBehaviour
 
     public void shocking(float sec1, float buffDamage1)
     {
-        // Only objects tagged "monster" can be shocked.
-        if (gameObject.tag != "monster") return;
+        // Only objects tagged "enemy" can be shocked, so items are not.
+        if (gameObject.tag != "enemy") return;
         if (shockEff != null)
         {
             shockEff.SetActive(true);
