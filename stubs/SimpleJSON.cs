@@ -2,27 +2,23 @@
 // arrays, JSONData for values) with the members the game calls. Parse hands on to System.Text.Json;
 // SaveToBase64 is the Base64 of the JSON text.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using System.Text.Json;
 
-public class JSONNode : IEnumerable
+public class JSONNode
 {
 	/// <summary>
 	/// A key or index that is not there reads as an empty value; setting that value adds it to the
 	/// object it was asked of.
 	/// </summary>
 	public virtual JSONNode this[string key] { get { return new JSONData(null); } set { } }
-	public virtual JSONNode this[int index] { get { return new JSONData(null); } set { } }
-	public virtual string Value { get { return ""; } set { } }
+	public virtual JSONNode this[int index] { get { return new JSONData(null); } }
+	public virtual string Value { get { return ""; } internal set { } }
 	public virtual int Count { get { return 0; } }
-	public virtual void Add(string key, JSONNode item) { }
+	internal virtual void Add(string key, JSONNode item) { }
 	public void Add(JSONNode item) { Add(null, item); }
-	protected virtual IEnumerable<JSONNode> Children { get { yield break; } }
-
-	public IEnumerator GetEnumerator() { return Children.GetEnumerator(); }
 
 	public int AsInt
 	{
@@ -33,7 +29,6 @@ public class JSONNode : IEnumerable
 	public float AsFloat
 	{
 		get { float v; float.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out v); return v; }
-		set { Value = value.ToString(CultureInfo.InvariantCulture); }
 	}
 
 	public bool AsBool
@@ -43,20 +38,14 @@ public class JSONNode : IEnumerable
 	}
 
 	public static implicit operator JSONNode(string s) { return new JSONData(s); }
-	public static implicit operator string(JSONNode n) { return n == null ? null : n.Value; }
-
-	public override string ToString()
-	{
-		StringBuilder sb = new StringBuilder();
-		Write(sb);
-		return sb.ToString();
-	}
 
 	internal virtual void Write(StringBuilder sb) { sb.Append("null"); }
 
 	public string SaveToBase64()
 	{
-		return Convert.ToBase64String(Encoding.UTF8.GetBytes(ToString()));
+		StringBuilder sb = new StringBuilder();
+		Write(sb);
+		return Convert.ToBase64String(Encoding.UTF8.GetBytes(sb.ToString()));
 	}
 
 	public static JSONNode LoadFromBase64(string base64)
@@ -94,7 +83,7 @@ public class JSONNode : IEnumerable
 	}
 }
 
-public class JSONData : JSONNode
+class JSONData : JSONNode
 {
 	string value;
 	JSONNode owner;
@@ -111,7 +100,7 @@ public class JSONData : JSONNode
 	public override string Value
 	{
 		get { return value ?? ""; }
-		set
+		internal set
 		{
 			this.value = value;
 			if (owner != null)
@@ -145,23 +134,12 @@ public class JSONClass : JSONNode
 		set { Add(key, value); }
 	}
 
-	public override JSONNode this[int index]
-	{
-		get { return index >= 0 && index < items.Count ? items[index].Value : new JSONData(null); }
-		set { items[index] = new KeyValuePair<string, JSONNode>(items[index].Key, value); }
-	}
-
 	public override int Count { get { return items.Count; } }
-
-	public IEnumerable<string> Keys
-	{
-		get { foreach (KeyValuePair<string, JSONNode> p in items) yield return p.Key; }
-	}
 
 	/// <summary>
 	/// Sets the key's value (replacing one already there); a null key adds under a new unique key.
 	/// </summary>
-	public override void Add(string key, JSONNode item)
+	internal override void Add(string key, JSONNode item)
 	{
 		if (key == null)
 			key = Guid.NewGuid().ToString();
@@ -170,11 +148,6 @@ public class JSONClass : JSONNode
 			items[i] = new KeyValuePair<string, JSONNode>(key, item);
 		else
 			items.Add(new KeyValuePair<string, JSONNode>(key, item));
-	}
-
-	protected override IEnumerable<JSONNode> Children
-	{
-		get { foreach (KeyValuePair<string, JSONNode> p in items) yield return p.Value; }
 	}
 
 	int IndexOf(string key)
@@ -206,20 +179,11 @@ public class JSONArray : JSONNode
 	public override JSONNode this[int index]
 	{
 		get { return index >= 0 && index < items.Count ? items[index] : new JSONData(null); }
-		set { items[index] = value; }
-	}
-
-	public override JSONNode this[string key]
-	{
-		get { return new JSONData(null); }
-		set { items.Add(value); }
 	}
 
 	public override int Count { get { return items.Count; } }
 
-	public override void Add(string key, JSONNode item) { items.Add(item); }
-
-	protected override IEnumerable<JSONNode> Children { get { return items; } }
+	internal override void Add(string key, JSONNode item) { items.Add(item); }
 
 	internal override void Write(StringBuilder sb)
 	{

@@ -23,7 +23,7 @@ namespace StartApp
 		/// <summary>
 		/// The ad the next showAd shows; null when none is loaded.
 		/// </summary>
-		public static AdMode? loadedAd;
+		static AdMode? loadedAd;
 		static VideoListener videoListener;
 
 		public static void init()

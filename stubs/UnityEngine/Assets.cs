@@ -9,7 +9,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; }
-		public byte[] bytes { get; internal set; }
 	}
 
 	public static class Resources
@@ -17,7 +16,7 @@ namespace UnityEngine
 		static readonly string[] textTypes = { ".csv", ".json", ".txt", ".bytes", ".xml" };
 
 		// Registered prefabs, text files under Resources/ beside the program, else a blank placeholder of the asked type (art).
-		public static Object Load(string path, Type type)
+		internal static Object Load(string path, Type type)
 		{
 			GameObject prefab;
 			if (Host.prefabs.TryGetValue(path, out prefab) && (type == typeof(Object) || type == typeof(GameObject))) return prefab;
@@ -28,8 +27,7 @@ namespace UnityEngine
 					if (!File.Exists(file)) continue;
 					TextAsset t = new TextAsset();
 					t.name = Path.GetFileName(path);
-					t.bytes = File.ReadAllBytes(file);
-					t.text = Encoding.UTF8.GetString(t.bytes);
+					t.text = File.ReadAllText(file, Encoding.UTF8);
 					return t;
 				}
 			if (type == typeof(Object) || type == typeof(GameObject) || type == typeof(TextAsset) || type.IsSubclassOf(typeof(Component)))
@@ -43,10 +41,7 @@ namespace UnityEngine
 		}
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-		public static void UnloadUnusedAssets() { }
 	}
-
-	public enum RuntimePlatform { WindowsEditor, OSXEditor, LinuxEditor, Android, IPhonePlayer, WindowsPlayer, LinuxPlayer, WP8Player }
 
 	public static class Application
 	{
@@ -55,15 +50,11 @@ namespace UnityEngine
 		public static int loadedLevel { get { return Host.levelIndex; } }
 		public static string loadedLevelName { get { return Host.levelName; } }
 		public static void Quit() { Host.QuitRequested = true; }
-		public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
+		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 		public static bool isEditor { get { return false; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static string persistentDataPath { get { return AppContext.BaseDirectory; } }
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
-		public static void CaptureScreenshot(string file) { }
 	}
 
-	// Kept in Host.PrefsFile, one "key<TAB>type<TAB>value" a line, written on every change.
+	// Kept in Host.PrefsFile, one "key<TAB>value" a line, written on every change.
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, string> values;
@@ -91,7 +82,6 @@ namespace UnityEngine
 			}
 			return b.ToString();
 		}
-		static void Set(string key, string value) { Values[key] = value; Save(); }
 
 		public static void Save()
 		{
@@ -99,22 +89,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<string, string> p in Values) b.Append(Escape(p.Key)).Append('\t').Append(Escape(p.Value)).Append('\n');
 			File.WriteAllText(Host.PrefsFile, b.ToString());
 		}
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
-		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
-		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
-		public static void SetString(string key, string value) { Set(key, value); }
-		public static int GetInt(string key, int defaultValue = 0)
-		{
-			string s; int v;
-			return Values.TryGetValue(key, out s) && int.TryParse(s, out v) ? v : defaultValue;
-		}
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			string s; float v;
-			return Values.TryGetValue(key, out s) && float.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v) ? v : defaultValue;
-		}
+		public static void SetString(string key, string value) { Values[key] = value; Save(); }
 		public static string GetString(string key, string defaultValue = "")
 		{
 			string s;
@@ -125,34 +100,18 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Host.LogHandler(message == null ? "Null" : message.ToString()); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogWarning(object message, Object context) { Log(message); }
-		public static void LogError(object message) { Log(message); }
-		public static void LogError(object message, Object context) { Log(message); }
-		public static void LogException(Exception e) { Log(e.ToString()); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
+		internal static void LogWarning(object message) { Log(message); }
+		internal static void LogError(object message) { Log(message); }
 	}
 
-	public enum KeyCode
-	{
-		None, Backspace, Tab, Return, Escape, Space, Delete, UpArrow, DownArrow, RightArrow, LeftArrow,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		Mouse0, Mouse1, Mouse2, Menu
-	}
+	public enum KeyCode { Escape, W }
 
 	// Fed by Host.PressKey and Host.MousePosition.
 	public static class Input
 	{
 		public static bool GetKeyDown(KeyCode key) { return Host.keysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return Host.keysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return Host.keysUp.Contains(key); }
-		public static bool GetMouseButtonDown(int button) { return Host.keysDown.Contains(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButton(int button) { return GetMouseButtonDown(button); }
-		public static bool GetMouseButtonUp(int button) { return Host.keysUp.Contains(KeyCode.Mouse0 + button); }
 		public static Vector3 mousePosition { get { return Host.MousePosition; } }
-		public static int touchCount { get { return 0; } }
 	}
 
 	public static class Screen

@@ -23,13 +23,12 @@ namespace UnityEngine
 		internal static string pendingScene;
 		internal static string levelName = "";
 		internal static int levelIndex = -1;
-		internal static double levelLoadTime;
 		internal static HashSet<KeyCode> keysNext = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
 		static string prefsFile;
 
 		public static Action<string> LogHandler = Console.WriteLine;
 		public static bool QuitRequested { get; internal set; }
-		public static Vector3 MousePosition { get; set; }
+		public static Vector3 MousePosition { internal get; set; }
 		public static List<GameObject> SceneObjects { get { return objects; } }
 		public static string PrefsFile
 		{
@@ -63,10 +62,9 @@ namespace UnityEngine
 			Action build;
 			if (!scenes.TryGetValue(name, out build)) { Debug.LogError("Scene '" + name + "' is not registered"); return; }
 			foreach (GameObject go in objects.ToArray())
-				if (!go.transform.root.gameObject.keep && !go.destroyed) DestroyNow(go);
+				if (!go.destroyed) DestroyNow(go);
 			levelName = name;
 			levelIndex = sceneNames.IndexOf(name);
-			levelLoadTime = Time.now;
 			// a key held or released belongs to the scene that was left
 			keysDown.Clear(); keysUp.Clear();
 			Build(build);
@@ -86,8 +84,8 @@ namespace UnityEngine
 			contacts.Clear(); contactPairs.Clear();
 			sceneNames.Clear(); scenes.Clear(); prefabs.Clear();
 			building = prefabBuilding = 0;
-			pendingScene = null; levelName = ""; levelIndex = -1; levelLoadTime = 0;
-			Time.now = Time.unscaledNow = 0; Time.scale = 1f; Time.deltaTime = Time.unscaledDeltaTime = 0; Time.frameCount = 0;
+			pendingScene = null; levelName = ""; levelIndex = -1;
+			Time.now = Time.unscaledNow = 0; Time.scale = 1f; Time.deltaTime = 0; Time.frameCount = 0;
 			keysNext.Clear(); keysDown.Clear(); keysUp.Clear();
 			MousePosition = Vector3.zero;
 			QuitRequested = false;
@@ -99,10 +97,9 @@ namespace UnityEngine
 		static void Frame()
 		{
 			Time.frameCount++;
-			Time.unscaledDeltaTime = 1f / 60f;
-			Time.deltaTime = Time.unscaledDeltaTime * Time.scale;
+			Time.deltaTime = 1f / 60f * Time.scale;
 			Time.now += Time.deltaTime;
-			Time.unscaledNow += Time.unscaledDeltaTime;
+			Time.unscaledNow += 1f / 60f;
 			keysUp = keysDown; keysDown = keysNext; keysNext = new HashSet<KeyCode>();
 			if (pendingScene != null) LoadScene(pendingScene);
 
@@ -310,8 +307,8 @@ namespace UnityEngine
 			return m;
 		}
 
-		// Calls a message by name; an IEnumerator it returns runs as a coroutine unless `raw` (StartCoroutine(string)).
-		internal static object Call(object target, string name, object arg = null, bool allowArg = false, bool raw = false)
+		// Calls a message by name; an IEnumerator it returns runs as a coroutine.
+		internal static object Call(object target, string name, object arg = null, bool allowArg = false)
 		{
 			MethodInfo m = allowArg ? Find(target.GetType(), name, true) : null;
 			object[] args = null;
@@ -319,7 +316,7 @@ namespace UnityEngine
 			else m = Find(target.GetType(), name, false);
 			if (m == null) return null;
 			object r = Invoke(target, m, args);
-			if (r is IEnumerator && !raw && target is MonoBehaviour) return StartCoroutine((MonoBehaviour)target, (IEnumerator)r);
+			if (r is IEnumerator && target is MonoBehaviour) return StartCoroutine((MonoBehaviour)target, (IEnumerator)r);
 			return r;
 		}
 
@@ -336,7 +333,8 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void SendMessage(GameObject go, string name, object value, SendMessageOptions options)
+		// Unity's SendMessageOptions.RequireReceiver: no receiver is an error.
+		internal static void SendMessage(GameObject go, string name, object value)
 		{
 			bool found = false;
 			if (!go.activeInHierarchy) return;
@@ -362,7 +360,7 @@ namespace UnityEngine
 				object r = Invoke(c, m, args);
 				if (r is IEnumerator) StartCoroutine((MonoBehaviour)c, (IEnumerator)r);
 			}
-			if (!found && options == SendMessageOptions.RequireReceiver)
+			if (!found)
 				Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
 
@@ -379,11 +377,9 @@ namespace UnityEngine
 		class Routine
 		{
 			public MonoBehaviour owner;
-			public Stack<IEnumerator> stack = new Stack<IEnumerator>();
-			public Coroutine handle;
+			public IEnumerator routine;
 			public double until;
 			public bool endOfFrame;
-			public Coroutine waitFor;
 			public int frame;
 		}
 
@@ -397,40 +393,28 @@ namespace UnityEngine
 			}
 			Routine r = new Routine();
 			r.owner = owner;
-			r.handle = new Coroutine();
-			r.handle.first = e;
-			r.stack.Push(e);
+			r.routine = e;
 			routines.Add(r);
 			Advance(r);
-			return r.handle;
+			return new Coroutine();
 		}
 
-		// Runs the routine until it waits; false when it is finished.
+		// Runs the routine until it waits or is finished.
 		static void Advance(Routine r)
 		{
 			r.frame = Time.frameCount;
-			r.until = 0; r.endOfFrame = false; r.waitFor = null;
-			while (r.stack.Count > 0)
+			r.until = 0; r.endOfFrame = false;
+			bool more;
+			try { more = r.routine.MoveNext(); }
+			catch (Exception e)
 			{
-				IEnumerator top = r.stack.Peek();
-				bool more;
-				try { more = top.MoveNext(); }
-				catch (Exception e)
-				{
-					Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
-					more = false; r.stack.Clear();
-				}
-				if (!routines.Contains(r)) return;
-				if (!more) { r.stack.Pop(); continue; }
-				object y = top.Current;
-				if (y is IEnumerator) { r.stack.Push((IEnumerator)y); continue; }
-				if (y is WaitForSeconds) r.until = Time.now + ((WaitForSeconds)y).seconds - 1e-6;
-				else if (y is WaitForEndOfFrame) r.endOfFrame = true;
-				else if (y is Coroutine) r.waitFor = (Coroutine)y;
-				return;
+				Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+				more = false;
 			}
-			r.handle.done = true;
-			routines.Remove(r);
+			if (!more) { routines.Remove(r); return; }
+			object y = r.routine.Current;
+			if (y is WaitForSeconds) r.until = Time.now + ((WaitForSeconds)y).seconds - 1e-6;
+			else if (y is WaitForEndOfFrame) r.endOfFrame = true;
 		}
 
 		static void RunRoutines(bool endOfFrame)
@@ -439,40 +423,25 @@ namespace UnityEngine
 			{
 				if (!routines.Contains(r) || r.endOfFrame != endOfFrame) continue;
 				if (!endOfFrame && r.frame == Time.frameCount) continue;
-				if (r.waitFor != null && !r.waitFor.done) continue;
 				if (r.until > Time.now) continue;
 				Advance(r);
 			}
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, object which)
-		{
-			routines.RemoveAll(r => ReferenceEquals(r.owner, owner) && (which == null || ReferenceEquals(which, r.handle) || ReferenceEquals(which, r.handle.first)
-				|| (which is string && r.handle.first.GetType().Name.Contains("<" + (string)which + ">"))));
-		}
+		class Invocation { public MonoBehaviour owner; public string method; public double due; }
 
-		class Invocation { public MonoBehaviour owner; public string method; public double due; public float repeat; }
-
-		internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
+		internal static void Invoke(MonoBehaviour owner, string method, float time)
 		{
 			Invocation i = new Invocation();
-			i.owner = owner; i.method = method; i.due = Time.now + time - 1e-6; i.repeat = repeat;
+			i.owner = owner; i.method = method; i.due = Time.now + time - 1e-6;
 			invokes.Add(i);
-		}
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invokes.Exists(i => ReferenceEquals(i.owner, owner) && i.method == method);
 		}
 		static void RunInvokes()
 		{
 			foreach (Invocation i in invokes.ToArray())
 			{
 				if (!invokes.Contains(i) || i.due > Time.now) continue;
-				if (i.repeat >= 0) i.due += Math.Max(i.repeat, 1e-4); else invokes.Remove(i);
+				invokes.Remove(i);
 				Call(i.owner, i.method);
 			}
 		}
@@ -523,7 +492,7 @@ namespace UnityEngine
 
 		// ---- Instantiate ----
 
-		internal static Object Instantiate(Object original, Transform parent, bool placed, Vector3 position, Quaternion rotation)
+		internal static Object Instantiate(Object original, bool placed, Vector3 position, Quaternion rotation)
 		{
 			if (ReferenceEquals(original, null)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject source = original is Component ? ((Component)original).gameObject : (GameObject)original;
@@ -535,9 +504,8 @@ namespace UnityEngine
 				foreach (KeyValuePair<object, object> p in new List<KeyValuePair<object, object>>(map))
 					if (p.Key is Component && !(p.Key is Transform)) CopyFields(p.Key, p.Value, map, 0);
 				copy.name = source.name + "(Clone)";
-				if (!ReferenceEquals(parent, null)) copy.transform.SetParent(parent, placed);
 				if (placed) { copy.transform.position = position; copy.transform.localRotation = rotation; }
-				else if (ReferenceEquals(parent, null)) copy.transform.position = source.transform.position;
+				else copy.transform.position = source.transform.position;
 			});
 			return (Object)map[original];
 		}
@@ -580,7 +548,7 @@ namespace UnityEngine
 		{
 			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
 			if (f.FieldType == typeof(Transform) && f.Name == "transform") return false;
-			return f.IsPublic || f.IsDefined(typeof(SerializeField), false) || f.DeclaringType.Assembly == typeof(Host).Assembly;
+			return f.IsPublic || f.DeclaringType.Assembly == typeof(Host).Assembly;
 		}
 
 		static void CopyFields(object src, object dst, Dictionary<object, object> map, int depth)
@@ -657,16 +625,11 @@ namespace UnityEngine
 		}
 	}
 
-	public class Coroutine
-	{
-		internal bool done;
-		internal IEnumerator first;
-	}
-	public class YieldInstruction { }
-	public class WaitForSeconds : YieldInstruction
+	public class Coroutine { }
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public class WaitForEndOfFrame : YieldInstruction { }
+	public class WaitForEndOfFrame { }
 }
