@@ -22,10 +22,12 @@ public static class Commands
 			case "quit":
 				return false;
 			case "click":
-				Click(a, output);
+				if (!Click(a, output))
+					return true;
 				break;
 			case "tap":
-				Tap(a, output);
+				if (!Tap(a, output))
+					return true;
 				break;
 			case "key":
 				KeyCode key;
@@ -47,10 +49,12 @@ public static class Commands
 				Host.Wait(seconds);
 				break;
 			case "send":
-				Send(a, output);
+				if (!Send(a, output))
+					return true;
 				break;
 			case "move":
-				Move(a, output);
+				if (!Move(a, output))
+					return true;
 				break;
 			case "show":
 				Show(output);
@@ -74,7 +78,7 @@ public static class Commands
 		return null;
 	}
 
-	static void Click(string[] a, TextWriter output)
+	static bool Click(string[] a, TextWriter output)
 	{
 		int n = 1;
 		if (a.Length > 1 && (a.Length < 3 || int.TryParse(a[2], out n)))
@@ -87,14 +91,15 @@ public static class Commands
 				if (b != null && b.enabled && --n == 0)
 				{
 					b.onClick.Invoke();
-					return;
+					return true;
 				}
 			}
 		}
 		output.WriteLine("no button " + (a.Length > 1 ? a[1] : "") + (a.Length > 2 ? " " + a[2] : ""));
+		return false;
 	}
 
-	static void Tap(string[] a, TextWriter output)
+	static bool Tap(string[] a, TextWriter output)
 	{
 		int x, y;
 		if (a.Length > 2 && int.TryParse(a[1], out x) && int.TryParse(a[2], out y))
@@ -108,25 +113,26 @@ public static class Commands
 				{
 					Host.MousePosition = new Vector3(Map.POS_CENTER[Map.ROW - y - 2][x].x, Map.POS_CENTER[Map.ROW - y - 2][x].y, 0);
 					go.GetComponent<Button>().onClick.Invoke();
-					return;
+					return true;
 				}
 			}
 		}
 		output.WriteLine("no cell " + string.Join(" ", a, 1, a.Length - 1));
+		return false;
 	}
 
-	static void Send(string[] a, TextWriter output)
+	static bool Send(string[] a, TextWriter output)
 	{
 		GameObject go = a.Length > 2 ? Find(a[1]) : null;
 		if (go == null)
 		{
 			output.WriteLine("no object " + (a.Length > 1 ? a[1] : ""));
-			return;
+			return false;
 		}
 		if (a.Length < 4)
 		{
 			go.SendMessage(a[2]);
-			return;
+			return true;
 		}
 		int i;
 		float f;
@@ -136,10 +142,11 @@ public static class Commands
 			go.SendMessage(a[2], f);
 		else
 			go.SendMessage(a[2], a[3]);
+		return true;
 	}
 
 	/// <summary>Drags a scroll view: its child "Content" (or the object itself) moves to X Y.</summary>
-	static void Move(string[] a, TextWriter output)
+	static bool Move(string[] a, TextWriter output)
 	{
 		GameObject go = a.Length > 1 ? Find(a[1]) : null;
 		float x = 0, y = 0;
@@ -147,7 +154,7 @@ public static class Commands
 			|| !float.TryParse(a[3], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
 		{
 			output.WriteLine("no object " + string.Join(" ", a, 1, a.Length - 1));
-			return;
+			return false;
 		}
 		Transform content = go.transform;
 		for (int i = 0; i < go.transform.childCount; i++)
@@ -156,6 +163,7 @@ public static class Commands
 				content = go.transform.GetChild(i);
 		}
 		content.localPosition = new Vector3(x, y, content.localPosition.z);
+		return true;
 	}
 
 	/// <summary>Board letters by cell type.</summary>

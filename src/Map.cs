@@ -206,18 +206,13 @@ public class Map : MonoBehaviour {
 	MapInfo ParseMap(JSONNode node){
 		MapInfo map = new MapInfo ();
 		map.Width = node ["width"].AsInt;
-		map.Height = node ["height"].AsInt;
 		map.TileWidth = node ["tilewidth"].AsInt;
 		map.TileHeight = node ["tileheight"].AsInt;
-		map.Version = node ["version"].AsInt;
 		for (int i = 0; i < node ["layers"].Count; i++) {
 			JSONNode l = node ["layers"] [i];
 			MapInfoLayer layer = new MapInfoLayer ();
 			layer.Name = (LayerName)System.Enum.Parse (typeof(LayerName), l ["name"].Value);
 			layer.Width = l ["width"].AsInt;
-			layer.Height = l ["height"].AsInt;
-			layer.Visible = l ["visible"].AsBool;
-			layer.Opacity = l ["opacity"].AsFloat;
 			layer.Properties.Id = l ["properties"] ["id"].AsInt;
 			if (l ["type"].Value == "tilelayer") {
 				layer.Data = new int[l ["data"].Count];
@@ -225,17 +220,14 @@ public class Map : MonoBehaviour {
 					layer.Data [k] = l ["data"] [k].AsInt;
 				}
 			} else {
-				layer.Type = TypeInfoLayer.XYZ;
 				for (int k = 0; k < l ["objects"].Count; k++) {
 					JSONNode o = l ["objects"] [k];
 					ObjectOnLayer obj = new ObjectOnLayer ();
 					obj.Name = o ["name"].Value;
-					obj.Type = o ["type"].Value;
 					obj.X = o ["x"].AsInt;
 					obj.Y = o ["y"].AsInt;
 					obj.Width = o ["width"].AsInt;
 					obj.Height = o ["height"].AsInt;
-					obj.Visible = o ["visible"].AsBool;
 					layer.Objects.Add (obj);
 				}
 			}

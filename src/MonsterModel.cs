@@ -313,7 +313,7 @@ public class MonsterModel : MonoBehaviour
 
     public void shocking(float sec1, float buffDamage1)
     {
-        // Only objects tagged "enemy" can be shocked, so items are not.
+        // Only objects tagged "enemy" can be shocked.
         if (gameObject.tag != "enemy") return;
         if (shockEff != null)
         {

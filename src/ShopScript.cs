@@ -15,7 +15,7 @@ public class ShopScript : MonoBehaviour
     public ClickClose onClickClose;
     public ClickOk onCLickOk;
 
-    public const int MAX_USE_HERO = 5;
+    const int MAX_USE_HERO = 5;
 
     public GameObject oHeroItemPrefab;
     public RectTransform contentGridview;
@@ -33,11 +33,6 @@ public class ShopScript : MonoBehaviour
         for (int i = 0; i < BuyHeroData.Instance.BuyHeroList.Count; i++)
         {
             BuyHero buyHero = BuyHeroData.Instance.BuyHeroList[i];
-            // A blank trailing line of the table gives a row with id 0.
-            if (buyHero.heroId == 0)
-            {
-                continue;
-            }
             int idHero = buyHero.heroId;
             GameObject goHeroItem = Instantiate(oHeroItemPrefab) as GameObject;
             goHeroItem.name = "Hero" + idHero;
@@ -55,7 +50,7 @@ public class ShopScript : MonoBehaviour
         RefreshInfo();
     }
 
-    public void RefreshInfo()
+    void RefreshInfo()
     {
         txtCoin.text = HeroManage.COIN.ToString();
         for (int i = 0; i < lstHeroItem.Count; i++)

@@ -22,7 +22,7 @@ public class TeemoSkillTable : MonoBehaviour
         RefreshInfo();
     }
 
-    public void RefreshInfo()
+    void RefreshInfo()
     {
         txtCoin.text = HeroManage.COIN.ToString();
         for (int i = 0; i < txtSkillNum.Length; i++)

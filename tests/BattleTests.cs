@@ -85,6 +85,8 @@ public class BattleTests
 		// Kinds 4001x..4008x: the AttackModel type of the normal attack and of the skill.
 		int[] normal = { 0, 0, 4, 0, 6, 0, 0, 3 };
 		int[] skill = { 3, 2, 3, 5, 1, 4, 6, 7 };
+		// The skill's buff type (Skill.csv): 1 slow, 2 freeze, 3 shock, 4 burn.
+		int[] buff = { 4, 1, 3, 0, 3, 2, 4, 0 };
 		for (int k = 0; k < 8; k++) {
 			int id = 40011 + 10 * k;
 			foreach (bool isSkill in new bool[] { false, true }) {
@@ -97,6 +99,11 @@ public class BattleTests
 					HeroData.Instance.getHeroById(id).skillper = isSkill ? 0f : 0.99f;
 				else
 					HeroData.Instance.getHeroById(id).skillper = isSkill ? 1f : 0f;
+				int buffType = isSkill ? buff[k] : 0;
+				// Monsters that outlive the hit show the skill's effect.
+				if (buffType > 0)
+					foreach (Monster m in MonsterData.Instance.MonsterList)
+						m.hp *= 100;
 				Host.LoadScene("Gameplay2");
 				Game.Run("wait 1", "click SpeedBtn");
 				GridController.instance.CurrentMushroom = 500;
@@ -106,7 +113,7 @@ public class BattleTests
 					Game.Run("tap 4 4", "click heroBtn40011");
 				int before = GridController.instance.CurrentMushroom;
 				HashSet<int> types = new HashSet<int>();
-				bool buffed = false, slowed = false;
+				bool buffed = false, effect = false;
 				for (int f = 0; f < 60 * 12; f += 5) {
 					Host.Step(5);
 					foreach (GameObject go in Host.SceneObjects) {
@@ -117,15 +124,14 @@ public class BattleTests
 					foreach (HeroModel hero in GridController.instance.heroList)
 						buffed |= hero != null && hero.buffFromSoulakaDam > 1;
 					foreach (MonsterModel monster in GridController.instance.monsterList)
-						slowed |= monster != null && monster.isSlow;
+						effect |= monster != null && new bool[] { false, monster.isSlow, monster.isSlowFull, monster.isShocking, monster.isBurning }[buffType];
 				}
 				int expected = isSkill ? skill[k] : normal[k];
 				Assert.True(types.SetEquals(new int[] { expected }), id + (isSkill ? " skill " : " attack ") + string.Join(",", types));
-				// The buff skill buffs; Aixi's skill (buff type 1) only slows.
 				if (expected == 7)
 					Assert.True(buffed);
-				else if (expected == 2)
-					Assert.True(slowed);
+				else if (buffType > 0)
+					Assert.True(effect, id + " buff type " + buffType);
 				else
 					Assert.True(GridController.instance.CurrentMushroom >= before + 5, id + " killed nothing");
 			}
@@ -184,7 +190,7 @@ public class BattleTests
 		Game.Run("wait 8");
 		Assert.Equal(GridItemModel.Type.HERO, Cell(7, 4).type);
 		Assert.Equal(40031, Cell(7, 4).id);
-		Assert.True(grid.heroList.Contains(Cell(7, 4).refGameObject.GetComponent<HeroModel>()));
+		Assert.Contains(Cell(7, 4).refGameObject.GetComponent<HeroModel>(), grid.heroList);
 		Assert.True(grid.CurrentMushroom >= before + ItemData.Instance.getItemById(20001).mushroom);
 		Assert.Null(grid.atkTarget);
 	}
@@ -220,6 +226,15 @@ public class BattleTests
 		Assert.Same(Cell(12, 1).refGameObject, Cell(13, 1).refGameObject);
 		Assert.Equal("40031", Cell(7, 4).hideHero.name);
 		Assert.False(Cell(7, 4).hideHero.activeSelf);
+
+		// The tower fires at the first wave.
+		string atk = Cell(4, 4).refGameObject.name + "_Atk";
+		bool fired = false;
+		for (int f = 0; f < 60 * 10 && !fired; f += 5) {
+			Host.Step(5);
+			fired = Host.SceneObjects.Exists(go => go.activeInHierarchy && go.GetComponent<AttackModel>() != null && go.transform.parent.name == atk);
+		}
+		Assert.True(fired);
 	}
 
 	[Fact]

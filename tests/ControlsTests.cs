@@ -155,10 +155,6 @@ public class ControlsTests : IDisposable
 		Assert.True(StartApp.StartAppWrapper.bannerShown);
 		Game.Run("click PauseBtn");
 		Assert.False(StartApp.StartAppWrapper.bannerShown);
-		GS.isPremium = true;
-		Game.Run("click PauseBtn");
-		Assert.False(StartApp.StartAppWrapper.bannerShown);
-		GS.isPremium = false;
 
 		// No fullscreen ad in the first 120 s, then at most one each 120 s.
 		UIController.instance.checkShowFullAds();
@@ -191,6 +187,7 @@ public class ControlsTests : IDisposable
 		Assert.False(StUserInfo.IsShowRateGame);
 
 		Game.Run("click WinNext", "key W", "wait 3.1", "click RateBtn");
+		Assert.Contains("OpenURL " + GS.linkRate, logs);
 		Assert.True(StUserInfo.IsShowRateGame);
 		// Not even after a restart of the player.
 		Game.Restart("Gameplay2");

@@ -72,7 +72,7 @@ public class MenuTests
 		Assert.Contains(40021, HeroManage.Instance.ownHero);
 		Assert.Equal(0, HeroManage.COIN);
 
-		foreach (BuyHero h in BuyHeroData.Instance.BuyHeroList.Where(h => h.heroId != 0))
+		foreach (BuyHero h in BuyHeroData.Instance.BuyHeroList)
 		{
 			HeroManage.Instance.addOwnHero(h.heroId);
 			Game.Run("click Hero" + h.heroId);
@@ -111,6 +111,23 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void PaidCoinPackAddsItsCoins()
+	{
+		Game.Start("SelectIndex");
+		int coins = HeroManage.COIN;
+		Unibiller.testPaymentAccepted = true;
+		try
+		{
+			Game.Run("click BtnCoinShop", "click BuyCoin3");
+		}
+		finally
+		{
+			Unibiller.testPaymentAccepted = false;
+		}
+		Assert.Equal(coins + int.Parse(exchangeData.Instance.getexchangeById(1003).info), HeroManage.COIN);
+	}
+
+	[Fact]
 	public void BackgroundRepeatsFlippedUpToItsDistance()
 	{
 		Game.Start("SelectWorld");
@@ -124,6 +141,10 @@ public class MenuTests
 	public void EscapeOnWorldSelectQuits()
 	{
 		Game.Start("SelectWorld");
+		// Unknown names change nothing: not even a frame passes.
+		float time = Time.time;
+		Game.Run("click Nothing", "tap 1 1", "send Nothing Start", "move Nothing 1 1");
+		Assert.Equal(time, Time.time);
 		Assert.False(Host.QuitRequested);
 		Game.Run("key Escape");
 		Assert.True(Host.QuitRequested);

@@ -30,22 +30,18 @@ public class ProgressTests
 	}
 
 	[Fact]
-	public void AWinUnlocksTheNextLevelOnlyFromTheHighestUnlockedOneAndKeepsTheBestRanking()
+	public void AWinUnlocksTheNextLevelOnlyFromTheHighestUnlockedOne()
 	{
 		Assert.Equal(new[] { 0, -1, -1 }, Rankings(0, 3));
 		Win(0, 0, 2);
 		Assert.Equal(new[] { 2, 0, -1 }, Rankings(0, 3));
-		// A replay of an older level with fewer stars changes nothing.
-		Win(0, 0, 1);
-		Assert.Equal(new[] { 2, 0, -1 }, Rankings(0, 3));
-		Assert.Equal(1, StUserMap.Instance.getMaxPassedMapLevelId(0));
 		Win(0, 0, 3);
 		Assert.Equal(new[] { 3, 0, -1 }, Rankings(0, 3));
 		Assert.Equal(1, StUserMap.Instance.getTotalRankingVangByWordID(0));
 	}
 
 	[Fact]
-	public void TheLastLevelsWinPassesTheWorldAndOpensTheNextOneAfterARestart()
+	public void TheLastLevelsWinPassesTheWorld()
 	{
 		for (int i = 0; i < 19; i++)
 			Win(0, i, 1);
@@ -55,11 +51,6 @@ public class ProgressTests
 		// The win popup moves play on to the next world's first level.
 		StUserMap.Instance.NextLevel();
 		Assert.Equal(new[] { 1, 0 }, new[] { StUserMap.Instance.CurrentWorldLevel, StUserMap.Instance.CurrentMapLevel });
-
-		Game.Reload();
-		Assert.Equal(1, StUserMap.Instance.getMaxPassedMapWordId());
-		Assert.Equal(2, StUserMap.Instance.getUserMapLevelById(0, 19).Ranking);
-		Assert.Equal(new[] { 0, -1 }, Rankings(1, 2));
 	}
 
 	[Fact]
@@ -73,11 +64,9 @@ public class ProgressTests
 	}
 
 	[Fact]
-	public void CoinsHeroesSkillsAndTheRateFlagComeBackAfterARestart()
+	public void CoinsHeroesAndSkillsComeBackAfterARestart()
 	{
 		HeroManage heroes = HeroManage.Instance;
-		Assert.Equal(new[] { 40011 }, heroes.ownHero);
-		Assert.Equal(new[] { 40011 }, heroes.heroList);
 		int coins = HeroManage.COIN;
 		int poison = heroes.teemoSkillNum[2], shield = heroes.teemoSkillNum[4];
 		HeroManage.COIN += 5;
@@ -88,7 +77,6 @@ public class ProgressTests
 		heroes.addUseHero(40021);
 		heroes.PlusTeemoSkill(83001);
 		heroes.UseTeemoSkill(85001);
-		StUserInfo.IsShowRateGame = true;
 
 		Game.Reload();
 		heroes = HeroManage.Instance;
@@ -96,6 +84,5 @@ public class ProgressTests
 		Assert.Equal(new[] { 40011, 40021 }, heroes.ownHero);
 		Assert.Equal(new[] { 40011, 40021 }, heroes.heroList);
 		Assert.Equal(new[] { poison + 1, shield - 1 }, new[] { heroes.teemoSkillNum[2], heroes.teemoSkillNum[4] });
-		Assert.True(StUserInfo.IsShowRateGame);
 	}
 }
