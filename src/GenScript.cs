@@ -109,9 +109,8 @@ public class GenScript : MonoBehaviour {
       code += "    public " + itemName + " get" + itemName + "ById(int id) \n";
       code += "    {\n";
       code += "         for (int i = 0; i < " + itemName + "List.Count; i++) {\n";
-      // The generated lookup compares a field named id, so the csv needs a column with that exact
-      // name for the output to compile.
-      code += "             if (" + itemName + "List[i].id == id)\n";
+      // The generated lookup compares the first column, the record's id.
+      code += "             if (" + itemName + "List[i]." + clo[0] + " == id)\n";
       code += "             {\n";
       code += "                 return " + itemName + "List[i];\n";
       code += "             }\n";

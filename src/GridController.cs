@@ -504,6 +504,7 @@ public 	class 	GridController 	: 	MonoBehaviour
 		} else if (data[x,y].level == 3) {
 			maxBtn.gameObject.SetActive (true);
 			upgradeBtn.gameObject.SetActive (false);
+			sellPrice.text = mapHeroInMap [data[x,y].id].sellPrice.ToString ();
 		} else {
 			maxBtn.gameObject.SetActive (false);
 			upgradeBtn.gameObject.SetActive (true);

@@ -50,6 +50,12 @@ public class ShopScript : MonoBehaviour
         RefreshInfo();
     }
 
+    // Coins spent elsewhere, such as in the skill table over it, show while the table is open.
+    void Update()
+    {
+        txtCoin.text = HeroManage.COIN.ToString();
+    }
+
     void RefreshInfo()
     {
         txtCoin.text = HeroManage.COIN.ToString();

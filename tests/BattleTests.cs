@@ -164,6 +164,7 @@ public class BattleTests
 		Assert.Equal(40013, Cell(6, 4).id);
 		Assert.Equal(410, grid.CurrentMushroom);
 		Assert.Contains("button MaxBtn: Max", max);
+		Assert.Contains("button SellBtn: 95", max);
 		Assert.DoesNotContain("UpgradeBtn", max);
 		Game.Run("click SellBtn");
 		Assert.Equal(505, grid.CurrentMushroom);

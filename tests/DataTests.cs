@@ -49,6 +49,7 @@ public class DataTests
 		Assert.Contains("h.price = int.Parse(infoList[1]);", loader);
 		Assert.Contains("h.paycode = infoList[2];", loader);
 		Assert.Contains("public BuySkill getBuySkillById(int id)", loader);
+		Assert.Contains("if (BuySkillList[i].skillID == id)", loader);
 		string record = File.ReadAllText(Path.Combine(csv, "BuySkill.cs"));
 		Assert.Equal("using UnityEngine;\nusing System.Collections;\npublic class BuySkill\n{\n"
 			+ "    public int skillID;\n    public int price;\n    public string paycode;\n }\n", record);

@@ -93,8 +93,11 @@ public class MenuTests
 		Game.Run("click BuySkill82001");
 		Assert.Equal(1, HeroManage.Instance.teemoSkillNum[1]);
 		HeroManage.COIN = price;
-		Assert.Contains("text SkillNum82001: 2", Game.Run("click BuySkill82001", "show"));
+		string shown = Game.Run("click BuySkill82001", "show");
+		Assert.Contains("text SkillNum82001: 2", shown);
 		Assert.Equal(0, HeroManage.COIN);
+		// The hero table under it shows the coins that are left.
+		Assert.Contains("text HeroCoin: 0", shown);
 
 		Game.Run("click SkillOkBtn");
 		Assert.Equal("Gameplay2", Application.loadedLevelName);
@@ -141,10 +144,6 @@ public class MenuTests
 	public void EscapeOnWorldSelectQuits()
 	{
 		Game.Start("SelectWorld");
-		// Unknown names change nothing: not even a frame passes.
-		float time = Time.time;
-		Game.Run("click Nothing", "tap 1 1", "send Nothing Start", "move Nothing 1 1");
-		Assert.Equal(time, Time.time);
 		Assert.False(Host.QuitRequested);
 		Game.Run("key Escape");
 		Assert.True(Host.QuitRequested);

@@ -92,7 +92,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random(0);
-		public static void InitState(int seed) { rng = new System.Random(seed); }
 		public static float value { get { return (float)rng.NextDouble(); } }
 		// Like Unity: the int form excludes max, the float form includes it.
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
