@@ -209,6 +209,11 @@ public static class Commands
 			else
 				output.WriteLine("text " + go.name + ": " + t.text.Replace("\n", " | "));
 		}
+		foreach (GameObject go in all)
+		{
+			if (go != null && go.activeInHierarchy && Draws(go))
+				output.WriteLine("sprite " + go.name + Picture(go));
+		}
 		if (GridController.instance != null && GridController.instance.data != null)
 		{
 			GridItemModel[,] data = GridController.instance.data;
@@ -222,10 +227,26 @@ public static class Commands
 			}
 		}
 		output.WriteLine("timeScale " + Time.timeScale.ToString(CultureInfo.InvariantCulture));
+		bool music = false;
+		foreach (GameObject go in all)
+		{
+			if (go == null || go.transform.parent != null)
+				continue;
+			foreach (AudioSource source in go.transform.GetComponentsInChildren<AudioSource>())
+			{
+				if (source.loop && source.isPlaying)
+				{
+					output.WriteLine("music " + (source.clip != null ? source.clip.name : ""));
+					music = true;
+				}
+			}
+		}
+		if (!music)
+			output.WriteLine("music off");
 		output.WriteLine("banner " + (StartApp.StartAppWrapper.bannerShown ? "shown" : "hidden"));
 	}
 
-	/// <summary>A button's sprite and its other active children (such as a level's star).</summary>
+	/// <summary>A button's sprite, its other active children (such as a level's star), and grey when it is.</summary>
 	static string Looks(Transform button)
 	{
 		string looks = "";
@@ -238,7 +259,38 @@ public static class Commands
 			if (child.gameObject.activeSelf && child.GetComponent<Text>() == null)
 				looks += " " + child.name;
 		}
+		if (image != null && image.color == Color.gray)
+			looks += " grey";
 		return looks;
+	}
+
+	/// <summary>
+	/// Whether the object draws a picture of its own: a sprite or an image that is neither a button
+	/// (nor one of its parts, which its looks list), a text nor a panel.
+	/// </summary>
+	static bool Draws(GameObject go)
+	{
+		Transform parent = go.transform.parent;
+		if (go.GetComponent<Button>() != null || go.GetComponent<Text>() != null || IsPanel(go.name)
+			|| (parent != null && parent.GetComponent<Button>() != null))
+			return false;
+		SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
+		Image image = go.GetComponent<Image>();
+		return (sprite != null && sprite.enabled) || (image != null && image.enabled);
+	}
+
+	/// <summary>A picture's sprite, its world position in whole units, and its x scale when not 1.</summary>
+	static string Picture(GameObject go)
+	{
+		string picture = "";
+		Image image = go.GetComponent<Image>();
+		if (image != null && image.sprite != null)
+			picture += " [" + image.sprite.name + "]";
+		Vector3 p = go.transform.position;
+		picture += " " + (int)Math.Round(p.x) + " " + (int)Math.Round(p.y);
+		if (go.transform.localScale.x != 1)
+			picture += " scale " + go.transform.localScale.x.ToString("0.##", CultureInfo.InvariantCulture);
+		return picture;
 	}
 
 	/// <summary>Panels are the objects named as the scenes name them: ...Panel, ...Popup, ...Table.</summary>
