@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.IO;
 using System;
+using System.Globalization;
 /// <summary>
 /// Editor helper. Running the scene regenerates BuySkillData.cs and BuySkill.cs from csv/BuySkill.
 /// </summary>
@@ -91,7 +92,7 @@ public class GenScript : MonoBehaviour {
                   code += "                 h." + clo[i] + " = int.Parse(infoList[" + i + "]);\n";
                   break;
               case ValueType.Float:
-                  code += "                 h." + clo[i] + " = float.Parse(infoList[" + i + "]);\n";
+                  code += "                 h." + clo[i] + " = float.Parse(infoList[" + i + "], System.Globalization.CultureInfo.InvariantCulture);\n";
                   break;
           }
           code += "             }\n";
@@ -158,7 +159,7 @@ public class GenScript : MonoBehaviour {
           if (type.Contains("."))
           {
               float param2;
-              if (float.TryParse(type, out param2))
+              if (float.TryParse(type, NumberStyles.Float, CultureInfo.InvariantCulture, out param2))
               {
                   t = ValueType.Float;
               }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 /// <summary>
 /// Loads csv/Hero once and holds all heroes in file order.
@@ -154,9 +155,9 @@ public class HeroData
             }
             try
             {
-                // float.Parse uses the current culture, so the decimal separator depends on the
-                // device settings.
-                h.atkSpeed = float.Parse(infoList[13]);
+                // The file writes '.' decimals, so they are read with the invariant culture, whatever
+                // the device settings.
+                h.atkSpeed = float.Parse(infoList[13], CultureInfo.InvariantCulture);
             }
             catch (System.Exception e)
             {
@@ -190,7 +191,7 @@ public class HeroData
             }
             try
             {
-                h.skillper = float.Parse(infoList[17]);
+                h.skillper = float.Parse(infoList[17], CultureInfo.InvariantCulture);
             }
             catch (System.Exception)
             {

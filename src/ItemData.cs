@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 /// <summary>
 /// Loads csv/Item once into ItemList in file order.
@@ -102,8 +103,8 @@ public class ItemData
             }
             try
             {
-                // The parse follows the current culture's decimal separator.
-                h.buffEffect = float.Parse(infoList[7]);
+                // The parse reads the file's '.' decimals whatever the device's culture.
+                h.buffEffect = float.Parse(infoList[7], CultureInfo.InvariantCulture);
             }
             catch (System.Exception e)
             {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 /// <summary>
 /// Loads csv/MapLevel once and keeps the rows in file order.
@@ -90,8 +91,8 @@ public class MapLevelData
             }
             try
             {
-                // difficult is parsed with the current culture's decimal separator.
-                h.difficult = float.Parse(infoList[6]);
+                // difficult is parsed with the file's '.' decimal separator, not the device's.
+                h.difficult = float.Parse(infoList[6], CultureInfo.InvariantCulture);
             }
             catch (System.Exception e)
             {

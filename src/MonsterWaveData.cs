@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 /// <summary>
 /// Loads csv/MonsterWave once. The queries below group rows by level, wave number and path.
@@ -58,7 +59,7 @@ public class MonsterWaveData
             }
             try
             {
-                h.difficulty = float.Parse(infoList[1]);
+                h.difficulty = float.Parse(infoList[1], CultureInfo.InvariantCulture);
             }
             catch (System.Exception e)
             {

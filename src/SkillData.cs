@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -121,9 +122,8 @@ public class SkillData
             }
             try
             {
-                // float.Parse follows the current culture, so the decimal separator in the file
-                // must match the device's.
-                tmpSkill.damagePer = float.Parse(word[6]);
+                // float.Parse reads the file's '.' decimal separator whatever the device's culture.
+                tmpSkill.damagePer = float.Parse(word[6], CultureInfo.InvariantCulture);
             }
             catch (Exception e)
             {
@@ -139,7 +139,7 @@ public class SkillData
             }
             try
             {
-                tmpSkill.buffTime = float.Parse(word[8]);
+                tmpSkill.buffTime = float.Parse(word[8], CultureInfo.InvariantCulture);
             }
             catch (Exception e)
             {
@@ -147,7 +147,7 @@ public class SkillData
             }
             try
             {
-                tmpSkill.bufferEffect = float.Parse(word[9]);
+                tmpSkill.bufferEffect = float.Parse(word[9], CultureInfo.InvariantCulture);
             }
             catch (Exception e)
             {
@@ -163,7 +163,7 @@ public class SkillData
             }
             try
             {
-                tmpSkill.criticalPer = float.Parse(word[11]);
+                tmpSkill.criticalPer = float.Parse(word[11], CultureInfo.InvariantCulture);
             }
             catch (Exception e)
             {
@@ -171,7 +171,7 @@ public class SkillData
             }
             try
             {
-                tmpSkill.criticalDamage = float.Parse(word[12]);
+                tmpSkill.criticalDamage = float.Parse(word[12], CultureInfo.InvariantCulture);
             }
             catch (Exception e)
             {

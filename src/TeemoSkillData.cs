@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -116,8 +117,8 @@ public class TeemoSkillData
             }
             try
             {
-                // float.Parse uses the current culture's decimal separator.
-                tmpTeemoSkill.buffEffect = float.Parse(word[7]);
+                // float.Parse reads the file's '.' decimal separator, not the current culture's.
+                tmpTeemoSkill.buffEffect = float.Parse(word[7], CultureInfo.InvariantCulture);
             }
             catch (Exception e)
             {

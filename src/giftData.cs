@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -75,8 +76,9 @@ public class giftData
             }
             try
             {
-                // float.Parse reads the price with the current culture's decimal separator.
-                tmpgift.price = float.Parse(word[3]);
+                // float.Parse reads the price with the file's '.' decimal separator, not the current
+                // culture's.
+                tmpgift.price = float.Parse(word[3], CultureInfo.InvariantCulture);
             }
             catch (Exception e)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -24,6 +25,28 @@ public class DataTests
 		lines.Remove("csv/MonsterWave = 667");
 		Assert.Equal(new[] { "1.2", "item/stump", "10", "3", "3", "400", "20", "gift_110",
 			"100151_2|100152_4", "30", "3", "monster04", "0" }, lines);
+	}
+
+	[Fact]
+	public void TablesReadTheirDotDecimalsUnderACommaCulture()
+	{
+		CultureInfo old = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Game.FreshPrefs();
+			Game.Reload();
+			Hero hero = HeroData.Instance.getHeroById(40031);
+			Skill skill = SkillData.Instance.getSkillById(500014);
+			Assert.Equal(new[] { 1.2f, 0.2f, 1.05f, 1.02f, 1.5f, 0.2f, 0.2f, 1.5f, 0.5f, 0.99f }, new[] { hero.atkSpeed, hero.skillper,
+				MapLevelData.Instance.getMapLevelById(100201).difficult, MonsterWaveData.Instance.getMonsterWaveById(10020101).difficulty,
+				skill.damagePer, skill.bufferEffect, skill.criticalPer, skill.criticalDamage,
+				TeemoSkillData.Instance.getTeemoSkillById(82001).buffEffect, giftData.Instance.getgiftById(101).price });
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = old;
+		}
 	}
 
 	[Fact]
