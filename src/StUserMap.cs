@@ -23,7 +23,7 @@ public class StUserMap
     public int NMap
     {
         get { return nMap; }
-        // Every assignment writes to storage, including the one in the constructor.
+        // Every assignment writes to storage.
         set { nMap = value; 
             saveLocalStorage();
         }
@@ -58,8 +58,8 @@ public class StUserMap
     public StUserMap()
     {
         // Defaults: three worlds of twenty levels each; the worlds are built from these values
-        // before load runs.
-        NMap = 3;
+        // before load runs, so the default map count is not saved over the stored data.
+        nMap = 3;
         NLevelOneMap = 20;
 
         lstMapWord = new StUserMapWord[nMap];
@@ -308,7 +308,8 @@ public class StUserMap
     public int getTotalStar()
     {
         int kq = 0;
-        int maxID = getMaxPassedMapWordId();
+        // With every world passed the count equals nMap, one past the last world.
+        int maxID = Mathf.Min(getMaxPassedMapWordId(), nMap - 1);
         // The loop includes maxID, the first world not yet counted as passed.
         for(int i =0;i <= maxID; i++)
         {
@@ -321,7 +322,7 @@ public class StUserMap
 
     public int getTotalLevel()
     {
-        int macPass = getMaxPassedMapWordId();
+        int macPass = Mathf.Min(getMaxPassedMapWordId(), nMap - 1);
         int levelPass = getMaxPassedMapLevelId(macPass);
         // Example: 1 passed world and highest passed level 4 in world 1 give (1+1)*(4+1) = 10.
         return ((macPass+1)*(levelPass+1));

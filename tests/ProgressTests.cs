@@ -58,6 +58,9 @@ public class ProgressTests
 	{
 		for (int w = 0; w < 3; w++)
 			Win(w, 19, 1);
+		// Every world passed: the totals take all three worlds, one bronze level each.
+		Assert.Equal(3, StUserMap.Instance.getTotalStar());
+		Assert.Equal(60, StUserMap.Instance.getTotalLevel());
 		Game.Restart("SelectIndex");
 		Game.Run("click BtnLevel 20");
 		Assert.True(Host.SceneObjects.Find(go => go.name == "HeroTable").activeSelf);
