@@ -32,11 +32,13 @@ public class ItemModel : MonsterModel {
 
 	}
 	public override void damgeMonster(float damg) {
-		// Overkill is not carried over; any hit that reaches 0 or below destroys the item.
+		// Overkill is not carried over; any hit that reaches 0 or below destroys the item and sets
+		// HP to 0, so a later hit in the same frame pays nothing again.
 		if(healthController.current - damg <= 0)
 		{
-			if(gameObject != null)
+			if(gameObject != null && healthController.current > 0)
 			{
+				healthController.current = 0;
 
 				Instantiate(GamePlayController.instance.timoWound , transform.position , transform.rotation);
 				SoundManager.instance.p_Battle_Itemclear();

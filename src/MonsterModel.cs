@@ -198,14 +198,16 @@ public class MonsterModel : MonoBehaviour
 
     /// <summary>
     /// A hit that would bring HP to 0 or below kills the enemy: currency is paid out, the enemy is
-    /// unregistered and destroyed, and HP is not updated.
+    /// unregistered and destroyed, and HP is set to 0 so a later hit in the same frame (before the
+    /// destroy) kills nothing again.
     /// </summary>
     public virtual void damgeMonster(float damg)
     {
         if (healthController.current - damg <= 0)
         {
-            if (gameObject != null)
+            if (gameObject != null && healthController.current > 0)
             {
+                healthController.current = 0;
                 Instantiate(GamePlayController.instance.monsterDeadEffect,
                     transform.position, transform.rotation);
                 GameObject obj = Instantiate(GamePlayController.instance.dieMushroom, transform.position + new Vector3(0, Map.CELL_HEIGHT_HALF, -0.5f), Quaternion.identity) as GameObject;
@@ -255,9 +257,9 @@ public class MonsterModel : MonoBehaviour
         buffDamageIceHalf = buffDamage1;
         isSlow = true;
         updateSpeed();
-        // Each call starts another timer without stopping earlier ones, so the first timer to
-        // expire ends the effect even if it was reapplied.
-        StartCoroutine(IEturnOffSlowdown(sec1));
+        // A reapplied effect stops the earlier timer, so it lasts sec1 from the last application.
+        StopCoroutine("IEturnOffSlowdown");
+        StartCoroutine("IEturnOffSlowdown", sec1);
 
         //@sound
         SoundManager.instance.p_aixi_skill_wound();
@@ -282,7 +284,8 @@ public class MonsterModel : MonoBehaviour
         buffDamageIceHalf = buffDamage1;
         isSlowFull = true;
         updateSpeed();
-        StartCoroutine(IEturnOffSlowdownFull(sec1));
+        StopCoroutine("IEturnOffSlowdownFull");
+        StartCoroutine("IEturnOffSlowdownFull", sec1);
 
         //@sound
         SoundManager.instance.p_aixi_skill_wound();
@@ -308,7 +311,8 @@ public class MonsterModel : MonoBehaviour
         buffDamageBurning = buffDamage1;
         isBurning = true;
         updateSpeed();
-        StartCoroutine(IEturnOffBurning(sec1));
+        StopCoroutine("IEturnOffBurning");
+        StartCoroutine("IEturnOffBurning", sec1);
     }
 
     public void shocking(float sec1, float buffDamage1)
@@ -329,7 +333,8 @@ public class MonsterModel : MonoBehaviour
         buffDamageShocking = buffDamage1;
         isShocking = true;
         updateSpeed();
-        StartCoroutine(IEturnOffShocking(sec1));
+        StopCoroutine("IEturnOffShocking");
+        StartCoroutine("IEturnOffShocking", sec1);
     }
 
     IEnumerator IEturnOffSlowdown(float sec)
@@ -404,9 +409,9 @@ public class MonsterModel : MonoBehaviour
                 o.transform.parent = this.transform;
                 Destroy(o, timeTimo);
                 isToxic = true;
-                // Integer division: 100 damage over 3 seconds adds 33 per second, and damage less
-                // than the time adds 0. Stacks add up and are never subtracted here.
-                buffDamageToxic += damTimo / timeTimo;
+                // 100 damage over 3 seconds adds 33.3 per second. Stacks add up until the last one
+                // ends.
+                buffDamageToxic += (float)damTimo / timeTimo;
                 // Counts overlapping toxic stacks so only the last timer to expire turns the
                 // effect off.
                 numbertoxic++;
@@ -432,11 +437,12 @@ public class MonsterModel : MonoBehaviour
 
     void turnOffToxic()
     {
-        // The flag is cleared only when the last active stack expires.
+        // The flag and the damage are cleared only when the last active stack expires.
         if (numbertoxic <= 1)
         {
             isToxic = false;
             numbertoxic = 0;
+            buffDamageToxic = 0;
         }
         else
         {

@@ -97,6 +97,31 @@ public class ControlsTests : IDisposable
 	}
 
 	[Fact]
+	public void PoisonAgainDealsOnlyItsOwnDamageAndADoubleKillPaysOnce()
+	{
+		Battle();
+		foreach (Monster m in MonsterData.Instance.MonsterList)
+			m.hp *= 100;
+		HeroManage.Instance.teemoSkillNum[2] = 2;
+		Game.Run("wait 7");
+		MonsterModel monster = GridController.instance.monsterList[0];
+		HealthBarController health = monster.GetComponentInChildren<HealthBarController>();
+		// 83001: 150 over 5 s, each time.
+		foreach (int use in new[] { 1, 2 }) {
+			float hp = health.current;
+			Game.Run("click Skill4", "click UseSkill", "wait 6");
+			Assert.InRange(hp - health.current, 149f, 151f);
+		}
+
+		// Burning and poison both lethal in one frame: one kill, paid once.
+		int mushrooms = GridController.instance.CurrentMushroom;
+		monster.burning(5, 1e6f);
+		monster.timoSkill(83001, 100000000, 5);
+		Host.Step(1);
+		Assert.Equal(mushrooms + MonsterData.Instance.getMonsterById(100151).mushroom, GridController.instance.CurrentMushroom);
+	}
+
+	[Fact]
 	public void TopBarPausesChangesSpeedAndRunsOptions()
 	{
 		Battle();

@@ -381,9 +381,10 @@ namespace UnityEngine
 			public double until;
 			public bool endOfFrame;
 			public int frame;
+			public string name;
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator e)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator e, string name = null)
 		{
 			if (e == null) return null;
 			if (owner.destroyed || !owner.gameObject.activeInHierarchy)
@@ -394,9 +395,22 @@ namespace UnityEngine
 			Routine r = new Routine();
 			r.owner = owner;
 			r.routine = e;
+			r.name = name;
 			routines.Add(r);
 			Advance(r);
 			return new Coroutine();
+		}
+
+		// StartCoroutine by method name with one argument; StopCoroutine by that name stops it.
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, string name, object arg)
+		{
+			MethodInfo m = Find(owner.GetType(), name, true);
+			return m == null ? null : StartCoroutine(owner, (IEnumerator)Invoke(owner, m, new object[] { arg }), name);
+		}
+
+		internal static void StopCoroutine(MonoBehaviour owner, string name)
+		{
+			routines.RemoveAll(r => ReferenceEquals(r.owner, owner) && r.name == name);
 		}
 
 		// Runs the routine until it waits or is finished.

@@ -124,6 +124,8 @@ namespace UnityEngine
 		[NonSerialized] internal bool started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
+		public Coroutine StartCoroutine(string methodName, object value) { return Host.StartCoroutine(this, methodName, value); }
+		public void StopCoroutine(string methodName) { Host.StopCoroutine(this, methodName); }
 		public void Invoke(string methodName, float time) { Host.Invoke(this, methodName, time); }
 	}
 
