@@ -33,8 +33,8 @@ public class BgRepeatManager : MonoBehaviour
 
         do
         {
-            // With a null prefab the loop body never runs and currentDistance stays 0, so the loop
-            // never ends when distanceMax is above 0.
+            // With a null prefab or a distanceInterval of 0 the distance never grows, so the loop
+            // stops after one pass then.
             if (oBgRepeatPrefab != null)
             {
                 GameObject ins = Instantiate(oBgRepeatPrefab) as GameObject;
@@ -42,7 +42,7 @@ public class BgRepeatManager : MonoBehaviour
                 ins.name = "BgRepeat";
                 ins.transform.SetParent(this.transform);
                 // The distance is computed before the counter goes up, so the last copy sits at or
-                // past distanceMax; with distanceInterval 0 the loop never ends.
+                // past distanceMax.
                 currentDistance = numberOfInterval * distanceInterval;
                 ins.transform.localPosition = new Vector3(currentDistance, fixedPostionY, 0);
                 ins.transform.localScale = new Vector3(numberOfInterval % 2 == 0 ? -1 : 1, 1, 1);
@@ -52,7 +52,7 @@ public class BgRepeatManager : MonoBehaviour
                 lstBgRepeat.Add(ins);
                 numberOfInterval++;
             }
-        } while (currentDistance < distanceMax);
+        } while (oBgRepeatPrefab != null && distanceInterval > 0 && currentDistance < distanceMax);
 
     }
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -138,6 +139,14 @@ public class MenuTests
 		GameObject[] copies = Host.SceneObjects.Where(o => o.name == "BgRepeat").ToArray();
 		Assert.Equal(new float[] { 0, 1024, 2048, 3072 }, copies.Select(o => o.transform.localPosition.x));
 		Assert.Equal(new float[] { -1, 1, -1, 1 }, copies.Select(o => o.transform.localScale.x));
+
+		// No interval, or no prefab: at most one copy, and it returns.
+		BgRepeatManager bg = Host.SceneObjects.Find(o => o.name == "BgRepeatManager").GetComponent<BgRepeatManager>();
+		bg.distanceInterval = 0;
+		Assert.True(Task.Run(bg.GenerateBgRepeatManager).Wait(5000));
+		bg.oBgRepeatPrefab = null;
+		Assert.True(Task.Run(bg.GenerateBgRepeatManager).Wait(5000));
+		Assert.Equal(5, Host.SceneObjects.Count(o => o.name == "BgRepeat"));
 	}
 
 	[Fact]
