@@ -725,6 +725,7 @@ public 	class 	GridController 	: 	MonoBehaviour
 				else
                 {
 					heroList.RemoveAt(i);
+					i--;
 				}
             }
         }

@@ -9,7 +9,7 @@ public class PopupAlert : MonoBehaviour {
         get
         {
             if (mInstance == null)
-                mInstance = new PopupAlert();
+                mInstance = new GameObject("PopupAlert").AddComponent<PopupAlert>();
             return mInstance;
         }
         set

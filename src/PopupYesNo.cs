@@ -32,14 +32,12 @@ public class PopupYesNo : MonoBehaviour {
     /// the popup only closes.
     /// </summary>
     public void onClickBtnYes() {
-        SoundManager.instance.p_Button_Common();
         if (onClickYes != null)
             onClickYes();
         close();
     }
 
     public void onClickBtnNo() {
-        SoundManager.instance.p_Button_Common();
         if (onClickNo != null)
             onClickNo();
         close();
