@@ -132,7 +132,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void BackgroundRepeatsFlippedUpToItsDistance()
+	public async Task BackgroundRepeatsFlippedUpToItsDistance()
 	{
 		Game.Start("SelectWorld");
 		Game.Run("send BgRepeatManager GenerateBgRepeatManager");
@@ -143,9 +143,11 @@ public class MenuTests
 		// No interval, or no prefab: at most one copy, and it returns.
 		BgRepeatManager bg = Host.SceneObjects.Find(o => o.name == "BgRepeatManager").GetComponent<BgRepeatManager>();
 		bg.distanceInterval = 0;
-		Assert.True(Task.Run(bg.GenerateBgRepeatManager).Wait(5000));
+		Task run = Task.Run(bg.GenerateBgRepeatManager);
+		Assert.Same(run, await Task.WhenAny(run, Task.Delay(5000)));
 		bg.oBgRepeatPrefab = null;
-		Assert.True(Task.Run(bg.GenerateBgRepeatManager).Wait(5000));
+		run = Task.Run(bg.GenerateBgRepeatManager);
+		Assert.Same(run, await Task.WhenAny(run, Task.Delay(5000)));
 		Assert.Equal(5, Host.SceneObjects.Count(o => o.name == "BgRepeat"));
 	}
 
