@@ -179,10 +179,10 @@ public 	class 	GridController 	: 	MonoBehaviour
 			effectGenMonster[i] = Instantiate(GamePlayController.instance.genMonster, transform.position, Quaternion.identity) as GameObject;
 			effectGenMonster [i].SetActive (false);
 
-			int x2 = (int)listPath [i] [0].y;
-			int y2 = (int)listPath [i] [0].x;
+			int y2 = (int)listPath [i] [0].y;
+			int x2 = (int)listPath [i] [0].x;
 
-			Vector3 posEdge = new Vector3 (Map.POS_CENTER [Map.ROW - x2 - 2] [y2].x, Map.POS_CENTER [Map.ROW - x2 - 2] [y2].y, -x2 - 0.1f);
+			Vector3 posEdge = new Vector3 (Map.POS_CENTER [Map.ROW - y2 - 2] [x2].x, Map.POS_CENTER [Map.ROW - y2 - 2] [x2].y, -y2 - 0.1f);
 			Instantiate(GamePlayController.instance.tableStartPlaceMonster, posEdge, Quaternion.identity);
 			posEdge.y += 15f;
 			lightStartPlace [i] = Instantiate (GamePlayController.instance.lightStartPlaceMonster, posEdge, Quaternion.identity) as GameObject;
@@ -265,9 +265,9 @@ public 	class 	GridController 	: 	MonoBehaviour
 		}
 		GameObject cloneMonster = Instantiate ( monsterCache[monsterSetting.id] ) as GameObject;
 		cloneMonster.name = id.ToString ();
-		int x2 = (int)listPath [path - 1] [0].y;
-		int y2 = (int)listPath [path - 1] [0].x;
-		cloneMonster.transform.position = new Vector3 (Map.POS_CENTER [Map.ROW - x2 - 2] [y2].x, Map.POS_CENTER [Map.ROW - x2 - 2] [y2].y, -x2 - 0.5f);
+		int y2 = (int)listPath [path - 1] [0].y;
+		int x2 = (int)listPath [path - 1] [0].x;
+		cloneMonster.transform.position = new Vector3 (Map.POS_CENTER [Map.ROW - y2 - 2] [x2].x, Map.POS_CENTER [Map.ROW - y2 - 2] [x2].y, -y2 - 0.5f);
 		cloneMonster.transform.localScale = Vector3.one;
 		MonsterModel modelMonster = cloneMonster.GetComponent<MonsterModel>();
 		modelMonster.cellNum = 0;
