@@ -753,9 +753,9 @@ public 	class 	GridController 	: 	MonoBehaviour
         Destroy(skillBuffTimo, timeTimo);
         isBuffTimo = true;
         numberBuffTimo++;
-        StartCoroutine( IEturnOffBlueTimoSkill(timeTimo) );
+        StartCoroutine( IEturnOffBuffTimo(timeTimo) );
     }    
-	private IEnumerator IEturnOffBlueTimoSkill(float sec){
+	private IEnumerator IEturnOffBuffTimo(float sec){
 		yield return new WaitForSeconds (sec);
 		turnOffBuffTimo ();
 	}	
