@@ -47,7 +47,6 @@ public class BgRepeatManager : MonoBehaviour
                 ins.transform.localPosition = new Vector3(currentDistance, fixedPostionY, 0);
                 ins.transform.localScale = new Vector3(numberOfInterval % 2 == 0 ? -1 : 1, 1, 1);
                 ins.transform.localEulerAngles = Vector3.zero;
-                SelectMapBtn selectMapBtnSript = ins.GetComponent<SelectMapBtn>();
 
                 lstBgRepeat.Add(ins);
                 numberOfInterval++;

@@ -338,9 +338,6 @@ public class HeroModel : MonoBehaviour {
 		if(isAttackingRequestTarget)
 			damage *= actionData.criticalDamage;
 		
-		// Always takes the normal attack's speed, even for a skill; the value is not used below.
-		float speedBullet =  atkData.bulletSpeed/devidedNum;
-		
 		switch(heroData.resource)
 		{
 		case "hero_tower":

@@ -401,7 +401,7 @@ public class MonsterModel : MonoBehaviour
         switch(IDtimoSkill)
         {
             case 81001: 
-                GameObject n = Instantiate(GamePlayController.instance.timoSkillEffectRed, transform.position + new Vector3(0, Map.CELL_HEIGHT_HALF, -5), Quaternion.identity) as GameObject;
+                Instantiate(GamePlayController.instance.timoSkillEffectRed, transform.position + new Vector3(0, Map.CELL_HEIGHT_HALF, -5), Quaternion.identity);
                 damgeMonster(damTimo);
                 break;
             case 83001: 

@@ -52,7 +52,6 @@ public class SelectMapManager : MonoBehaviour
         // Instance is set only in Start, so other scripts' Awake must not read it.
         Instance = this;
         GenerateSelectMap();
-        StUserMapLevel[] lstUserMapLevel = StUserMap.Instance.GetListStUserMapLevels(StUserMap.Instance.CurrentWorldLevel);
 
         if(!GS.isPremium){
             StartAppWrapper.init();
