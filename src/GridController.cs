@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public 	class 	GridController 	: 	MonoBehaviour 	
 {
 
- 	public GridItemModel[,] data 	= 	new GridItemModel[15, 10];		
+ 	public GridItemModel[,] data 	= 	new GridItemModel[Map.COLUMN, Map.ROW - 1];		
  	public GridItemModel    atkTarget;
  	public GameObject 		gridButtonPref;
 	public RectTransform 	addHeroPanel;
@@ -75,9 +75,9 @@ public 	class 	GridController 	: 	MonoBehaviour
 
 	public void GenData(){
 
-		for (int i = 0; i < 15; i++)
+		for (int i = 0; i < Map.COLUMN; i++)
 		{
-			for (int j = 0; j < 10; j++)
+			for (int j = 0; j < Map.ROW - 1; j++)
 			{
 				if(data[i,j] == null)
 				data[i,j] = new GridItemModel(0, null, GridItemModel.Type.NONE);
